@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class FireEffects : MonoBehaviour {
+	public GameObject FirePrefab;
+
+	void FixedUpdate () {
+		if (Input.GetMouseButtonDown (0)||Input.GetKeyDown(KeyCode.Space)) {
+			// The flash instance is destroyed one second after it spawns.
+			Destroy(Instantiate (FirePrefab, transform.position, transform.rotation),1);
+		}//if
+	}//FixedUpdate
+}
