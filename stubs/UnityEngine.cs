@@ -191,8 +191,10 @@ namespace UnityEngine {
 				var body = o.GetComponent<Rigidbody>();
 				body.velocity.y -= 9.81f * dt;
 				var p = o.transform.position.V + body.velocity.V * dt;
-				foreach (var f in boxes.Where(f => f != o && Touch(o, f, p, 0) && f.transform.position.y + Size(f).Y / 2 < p.Y))
-					(p.Y, body.velocity.y) = (f.transform.position.y + (Size(f).Y + Size(o).Y) / 2, 0);
+				foreach (var f in boxes.Where(f => f != o && Touch(o, f, p, 0))) {
+					float top = f.transform.position.y + Size(f).Y / 2;
+					if (top < p.Y) (p.Y, body.velocity.y) = (top + Size(o).Y / 2, 0);
+				}//foreach
 				o.transform.position = new(p);
 			}//foreach
 			foreach (var a in boxes) {
