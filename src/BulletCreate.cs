@@ -12,10 +12,10 @@ public class BulletCreate : MonoBehaviour {
 		FireVoice = GetComponent<AudioSource>();
 	}//Start
 	
-	void FixedUpdate () {
-		if (Input.GetMouseButtonDown (0)||Input.GetKeyDown(KeyCode.Space)) {
+	void Update () {
+		if (Time.timeScale > 0 && (Input.GetMouseButtonDown (0)||Input.GetKeyDown(KeyCode.Space))) {
 			Instantiate (BulletPrefab, transform.position, transform.rotation);
 			FireVoice.Play();
 		}//if
-	}//FixedUpdate
+	}//Update
 }
