@@ -21,5 +21,5 @@ public class EnemyMove : MonoBehaviour {
 	void GoTo()
 	{
 		transform.position = Vector3.MoveTowards (transform.position, TargetPosion, speed * Time.deltaTime);
-	}//GoTO
+	}//GoTo
 }
